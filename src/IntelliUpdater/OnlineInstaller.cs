@@ -16,11 +16,13 @@ using dorledex.Core.Types;
 
 namespace IntelliUpdater
 {
+    /// <summary>What the time label of both forms shows; a click moves to the next.</summary>
+    public enum Info { TimeLeft, FinishHour, Passed };
+
     public partial class OnlineInstaller : Form, IUpdaterGUI
     {
         private string default_path;
         private TimeEstimater estimater;
-        private enum Info { TimeLeft, FinishHour, Passed };
         private Info info = Info.TimeLeft;
 
         public OnlineInstaller()
@@ -326,7 +328,7 @@ namespace IntelliUpdater
         public DialogResult MessageBox(string message, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             if (this.InvokeRequired)
-                return (DialogResult)this.Invoke(new MessageBoxDelegate(MessageBox), message, caption, buttons, icon);
+                return (DialogResult)this.Invoke(new Updater.MessageBoxDelegate(MessageBox), message, caption, buttons, icon);
             else
                 return System.Windows.Forms.MessageBox.Show(this, message, caption, buttons, icon);
         }

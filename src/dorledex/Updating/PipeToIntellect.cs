@@ -75,7 +75,8 @@ namespace dorledex.Updating
 
                 pipeClient.Write(cmd_bytes, 0, cmd_bytes.Length);
                 pipeClient.Flush();
-                pipeClient.WaitForPipeDrain();
+                // Mono has no WaitForPipeDrain; the reply is awaited all the same
+                try { pipeClient.WaitForPipeDrain(); } catch (PlatformNotSupportedException) { }
 
                 StreamReader sr = new StreamReader(pipeClient, Encoding.UTF8);
                 return sr.ReadLine();

@@ -6,6 +6,7 @@ using System.Security.Permissions;
 using System.ComponentModel;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
+using dorledex.Core;
 using IntelliUpdater;
 using IntelliUpdater.Properties;
 using Microsoft.WindowsAPICodePack.Taskbar;
@@ -112,7 +113,7 @@ namespace dorledex.Updating
 				}
 			}
 			else {
-				PipeToIntellect pipe = null;
+				pipe = null;
 				// The updater only runs when it has a pass and the pipe to the main application
 				// opens. Otherwise it closes.
 				if (pass == null || (pipe = PipeToIntellect.Open()) == null) {
