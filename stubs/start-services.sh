@@ -4,7 +4,7 @@
 # the update server stand-in on 127.0.0.1: port 2121 serves every version, port 2122 up to 1.0.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-pg_ctlcluster $(pg_lsclusters -h | head -n 1 | cut -d ' ' -f 1,2) start 2>/dev/null || true
+pg_ctlcluster $(pg_lsclusters -h | head -n 1 | cut -d ' ' -f 1,2) start > /dev/null 2>&1 || true
 psql() { su postgres -c "psql -tAc \"$1\""; }
 psql "SELECT 1 FROM pg_roles WHERE rolname = 'intellect'" | grep -q 1 ||
     psql "CREATE ROLE intellect LOGIN CREATEDB PASSWORD 'intellect'"

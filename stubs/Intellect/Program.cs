@@ -8,9 +8,9 @@ using System.IO;
 using System.IO.Pipes;
 using System.Text;
 
-class Program
+public static class Program
 {
-    static int Main(string[] args)
+    public static int Main(string[] args)
     {
         string folder = AppDomain.CurrentDomain.BaseDirectory;
         if (args.Length < 2)
@@ -28,21 +28,27 @@ class Program
             while (!connection.Wait(500))
                 if (updater.HasExited) return 1;
 
-            StreamReader reader = new StreamReader(pipe, new UTF8Encoding(false));
-            StreamWriter writer = new StreamWriter(pipe, new UTF8Encoding(false)) { AutoFlush = true };
-            for (string request; (request = reader.ReadLine()) != null; )
-            {
-                if (request == "bileciki do kontroli")
-                    writer.WriteLine(reader.ReadLine() == pass ? "siemka ziooom" : "nie znam cię");
-                else if (request == "wystaw język")
-                    writer.WriteLine("AAAAA! " + args[0]);
-                else if (request == "who's the bad madafaka?")
-                    writer.WriteLine("koleś nr " + args[1]);
-                else
-                    writer.WriteLine("?");
-            }
+            Serve(pipe, pass, args[0], args[1]);
             updater.WaitForExit();
             return updater.ExitCode;
+        }
+    }
+
+    /// <summary>Answers the updater's requests, a line each, until it lets go of the pipe.</summary>
+    public static void Serve(Stream pipe, string pass, string languageId, string userId)
+    {
+        StreamReader reader = new StreamReader(pipe, new UTF8Encoding(false));
+        StreamWriter writer = new StreamWriter(pipe, new UTF8Encoding(false)) { AutoFlush = true };
+        for (string request; (request = reader.ReadLine()) != null; )
+        {
+            if (request == "bileciki do kontroli")
+                writer.WriteLine(reader.ReadLine() == pass ? "siemka ziooom" : "nie znam cię");
+            else if (request == "wystaw język")
+                writer.WriteLine("AAAAA! " + languageId);
+            else if (request == "who's the bad madafaka?")
+                writer.WriteLine("koleś nr " + userId);
+            else
+                writer.WriteLine("?");
         }
     }
 }

@@ -106,7 +106,7 @@ namespace dorledex.Updating
 
                 step = Operation.InstallingFiles;
                 string downloads = Path.Combine(CurrentDownloadsPath, "files"), backups = Path.Combine(CurrentDownloadsPath, "backup");
-                if (StartStep(gui, step, data.ChangedOrAdded.Count + data.Deleted.Count, 0))
+                if (StartStep(gui, step, data.ChangedOrAdded.Count + data.Deleted.Count))
                 {
                     Directory.CreateDirectory(LocalPath);
                     log = new FileLogWriter(RecoveryLog, false);
@@ -118,7 +118,7 @@ namespace dorledex.Updating
                 }
 
                 step = Operation.UpgradingDb;
-                if (StartStep(gui, step, data.AlreadyAtMaxVersion ? 0 : data.Scripts.Count + 2, 0))
+                if (StartStep(gui, step, data.AlreadyAtMaxVersion ? 0 : data.Scripts.Count + 2))
                 {
                     using (NpgsqlConnection connection = DB.Connect())
                     using (NpgsqlTransaction transaction = connection.BeginTransaction())
@@ -135,7 +135,7 @@ namespace dorledex.Updating
                 }
 
                 if (log != null) log.Finish(true);
-                Directory.Delete(CurrentDownloadsPath, true);
+                if (Directory.Exists(CurrentDownloadsPath)) Directory.Delete(CurrentDownloadsPath, true);
                 OnGui(gui, () => gui.SetProgressBar(1));
                 IsInstallingNow = false;
                 OnGui(gui, () => gui.EndUpdate(true, null));
@@ -213,7 +213,12 @@ namespace dorledex.Updating
             List<FileData> files = data.ChangedOrAdded.Where(f => !f.IsDir).ToList();
             int count = files.Count + data.Scripts.Count + data.SqlZipFiles.Count;
             long size = files.Sum(f => f.Size) + data.Scripts.Sum(s => s.File.Size) + data.SqlZipFiles.Sum(z => z.Size);
-            if (!StartStep(gui, Operation.Downloading, count, size)) return;
+            if (count == 0)
+            {
+                SetOperationStatus(gui, Operation.Downloading, OperationState.NotNeeded);
+                return;
+            }
+            gui.TimeEstimater.Reset(count, size);
             OnGui(gui, () => gui.SetOperationInfo(Operation.Downloading, count + " files, " + FormatFileSize(size)));
             foreach (FileData file in files)
                 Step(gui, file.Size, () =>
@@ -238,15 +243,14 @@ namespace dorledex.Updating
         }
 
         /// <summary>Shows a step as NotNeeded with no items, else as Processing with the estimater set for it.</summary>
-        static bool StartStep(IUpdaterGUI gui, Operation step, int items, long size)
+        static bool StartStep(IUpdaterGUI gui, Operation step, int items)
         {
             if (items == 0)
             {
                 SetOperationStatus(gui, step, OperationState.NotNeeded);
                 return false;
             }
-            if (size > 0) gui.TimeEstimater.Reset(items, size);
-            else gui.TimeEstimater.Reset(items);
+            gui.TimeEstimater.Reset(items);
             SetOperationStatus(gui, step, OperationState.Processing);
             return true;
         }
@@ -345,25 +349,14 @@ namespace dorledex.Updating
                     List<string[]> lines = File.ReadAllLines(RecoveryLog, Encoding.GetEncoding(1250)).Select(l => l.Split('\t')).ToList();
                     int total = lines.Count;
                     FileLogWriter log = new FileLogWriter(RecoveryLog, true);
-                    while (lines.Count > 0)
+                    try
                     {
-                        // an item: BACKUP, its operation, DONE; or an operation without backup, DONE
-                        int first = lines.Count - 1;
-                        if (lines[first][0] == "DONE") first--;
-                        if (first > 0 && lines[first].Length == 4 && lines[first - 1][0] == "BACKUP") first--;
-                        string[] item = lines[first];
-                        string target = FileData.CreateForDeletedEntry(item[1].Replace('\\', '/'), null).LocalFileName(LocalPath);
-                        string backup = item[0] == "BACKUP" ? item[2] : item.Length == 4 ? item[3] : null;
-                        if (backup == null) Remove(target);
-                        else if (File.Exists(backup) || Directory.Exists(backup))
-                        {
-                            Remove(target);
-                            if (Directory.Exists(backup)) Directory.Move(backup, target);
-                            else File.Move(backup, target);
-                        }
-                        for (int i = first; i < lines.Count; i++) log.DeleteLastEntry();
-                        lines.RemoveRange(first, lines.Count - first);
-                        OnGui(gui, () => gui.SetProgressBar(progress * lines.Count / total));
+                        while (lines.Count > 0) Undo(gui, progress, log, lines, total);
+                    }
+                    catch
+                    {
+                        log.Finish(false);   // lets go of the log, which the next rollback resumes
+                        throw;
                     }
                     log.Delete();
                 }
@@ -376,6 +369,28 @@ namespace dorledex.Updating
             }
             if (tryAgain) InstallLastUpdate(gui, clientInfo == null || clientInfo.Version == null, pipe, clientInfo);
             else OnGui(gui, () => gui.EndUpdate(false, error));
+        }
+
+        /// <summary>Undoes the last item of the log and cuts its lines.</summary>
+        static void Undo(IUpdaterGUI gui, float progress, ILogWriter log, List<string[]> lines, int total)
+        {
+            // an item: BACKUP, its operation, DONE; or an operation without backup, DONE
+            int first = lines.Count - 1;
+            if (lines[first][0] == "DONE") first--;
+            if (first > 0 && lines[first].Length == 4 && lines[first - 1][0] == "BACKUP") first--;
+            string[] item = lines[first];
+            string target = FileData.CreateForDeletedEntry(item[1].Replace('\\', '/'), null).LocalFileName(LocalPath);
+            string backup = item[0] == "BACKUP" ? item[2] : item.Length == 4 ? item[3] : null;
+            if (backup == null) Remove(target);
+            else if (File.Exists(backup) || Directory.Exists(backup))
+            {
+                Remove(target);
+                if (Directory.Exists(backup)) Directory.Move(backup, target);
+                else File.Move(backup, target);
+            }
+            for (int i = first; i < lines.Count; i++) log.DeleteLastEntry();
+            lines.RemoveRange(first, lines.Count - first);
+            OnGui(gui, () => gui.SetProgressBar(progress * lines.Count / total));
         }
 
         static void Remove(string path)
