@@ -1,5 +1,6 @@
 // Stand-in for the Windows Script Host COM library (IWshRuntimeLibrary), which has no registry
-// package and no COM here. Save() writes the shortcut as a small text file, one "Key=Value" a line.
+// package and no COM here. Save() writes the shortcut as a small text file, one "Key=Value" a line,
+// making its folder where this machine has none (a new user's Desktop).
 using System.IO;
 
 namespace IWshRuntimeLibrary
@@ -32,6 +33,7 @@ namespace IWshRuntimeLibrary
 
             public void Save()
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
                 File.WriteAllLines(path, new[] { "TargetPath=" + TargetPath, "WorkingDirectory=" + WorkingDirectory,
                     "Description=" + Description, "IconLocation=" + IconLocation });
             }
