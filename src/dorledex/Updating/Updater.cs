@@ -168,24 +168,28 @@ namespace dorledex.Updating
             {
                 bool newer = dbVersion == null || version > dbVersion;
                 if (newer) data.Version = version;
-                if (fullInstall || newer) ReadFiles(ftp, data, version.ToString(), "/");
-                if (newer && ftp.List("/" + version).Any(e => e.IsDir && e.Name == "sql"))
-                    foreach (var entry in ftp.List("/" + version + "/sql/"))
-                        if (SqlScript.FileNameRegex.IsMatch(entry.Name))
-                            data.Scripts.Add(new SqlScript("/sql/", entry.Name, entry.Size, version.ToString()));
-                        else if (entry.Name.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
-                            data.SqlZipFiles.Add(new SqlZipFile("/" + version + "/sql/", entry.Name, entry.Size, version.ToString()));
+                if (fullInstall || newer) ReadFiles(ftp, data, version.ToString(), "/", newer);
             }
             data.AlreadyAtMaxVersion = data.Version == null;
             data.Sort();
             return data;
         }
 
-        static void ReadFiles(FtpClient ftp, UpdateData data, string version, string path)
+        /// <summary>The files, deleted entries and, with scripts, the database scripts of a version.</summary>
+        static void ReadFiles(FtpClient ftp, UpdateData data, string version, string path, bool scripts)
         {
             foreach (var entry in ftp.List("/" + version + path))
             {
-                if (path == "/" && entry.Name == "sql" && entry.IsDir) continue;
+                if (path == "/" && entry.Name == "sql" && entry.IsDir)
+                {
+                    if (scripts)
+                        foreach (var script in ftp.List("/" + version + "/sql/"))
+                            if (SqlScript.FileNameRegex.IsMatch(script.Name))
+                                data.Scripts.Add(new SqlScript("/sql/", script.Name, script.Size, version));
+                            else if (script.Name.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
+                                data.SqlZipFiles.Add(new SqlZipFile("/" + version + "/sql/", script.Name, script.Size, version));
+                    continue;
+                }
                 if (path == "/" && entry.Name == "deleted.txt")
                 {
                     string list = Path.Combine(CurrentDownloadsPath, version + " deleted.txt");
@@ -204,7 +208,7 @@ namespace dorledex.Updating
                 data.ChangedOrAdded.RemoveAll(f => f.FullName == file.FullName);
                 data.Deleted.RemoveAll(f => f.FullName == file.FullName);
                 data.ChangedOrAdded.Add(file);
-                if (entry.IsDir) ReadFiles(ftp, data, version, file.FullName + "/");
+                if (entry.IsDir) ReadFiles(ftp, data, version, file.FullName + "/", false);
             }
         }
 
