@@ -161,13 +161,19 @@ namespace IntelliUpdater.Tests
         /// </summary>
         public static List<string> Run(Func<Form> create, Func<string, DialogResult> answer = null, Func<bool> close = null)
         {
+            Form form = null;
+            return Show(() => Application.Run(form = create()), answer, () => { if (close != null && close()) form.Close(); });
+        }
+
+        /// <summary>Runs show on a new UI thread, calling tick and answering the message boxes every 100 ms.</summary>
+        public static List<string> Show(Action show, Func<string, DialogResult> answer, Action tick)
+        {
             List<string> messages = new List<string>();
             Exception error = null;
             Thread thread = new Thread(() =>
             {
                 try
                 {
-                    Form form = create();
                     System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
                     timer.Tick += delegate
                     {
@@ -177,10 +183,10 @@ namespace IntelliUpdater.Tests
                             messages.Add(text);
                             box.DialogResult = answer == null ? DialogResult.OK : answer(text);
                         }
-                        if (close != null && close()) form.Close();
+                        tick();
                     };
                     timer.Start();
-                    Application.Run(form);
+                    show();
                     timer.Dispose();
                 }
                 catch (Exception ex) { error = ex; }

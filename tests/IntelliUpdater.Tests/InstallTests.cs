@@ -1,7 +1,10 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using dorledex.Core;
+using dorledex.Core.AdoDb;
 using dorledex.Updating;
 using Xunit;
 
@@ -107,6 +110,40 @@ namespace IntelliUpdater.Tests
             Assert.True(gui.Success, string.Join("\n", gui.Messages));
             Assert.Equal(new[] { "Downloading Processing", "Downloading NotNeeded", "InstallingFiles NotNeeded", "UpgradingDb NotNeeded" }, gui.Statuses);
             Assert.Single(Directory.GetFiles(Folder, "install *.log"));
+        }
+
+        static form_NewDbConnection Dialog()
+        {
+            return Application.OpenForms.OfType<form_NewDbConnection>().FirstOrDefault(f => f.Visible);
+        }
+
+        [Fact]
+        public void TheConnectionDialogSaysWhyItCannotConnectAndKeepsWhatConnects()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);   // a new user's settings
+            CAdoConfigDB asked = null;
+            string[] passwords = { "wrong", "intellect" };
+            int tried = 0, answered = 0;
+            Action tryNext = () =>
+            {
+                form_NewDbConnection dialog = Dialog();
+                if (dialog == null || tried > answered) return;   // the dialog is open, and the last try answered
+                dialog.Controls["tbDatabase"].Text = DB.Config.Database;
+                dialog.Controls["tbPassword"].Text = passwords[tried++];
+                dialog.BeginInvoke(new Action(((Button)dialog.AcceptButton).PerformClick));
+            };
+
+            var messages = FormRunner.Show(() => asked = form_NewDbConnection.Ask(), text => { answered++; return DialogResult.OK; }, tryNext);
+
+            Assert.StartsWith("Cannot connect to the database:", messages.Single());
+            Assert.Equal(2, tried);
+            Assert.Equal(DB.Config.Database, asked.Database);
+            Assert.Equal(DB.Config.Database, CAdoConfigDB.Load().Database);
+
+            Action cancel = () => { form_NewDbConnection dialog = Dialog(); if (dialog != null) dialog.BeginInvoke(new Action(((Button)dialog.CancelButton).PerformClick)); };
+            FormRunner.Show(() => asked = form_NewDbConnection.Ask(), null, cancel);
+            Assert.Null(asked);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
         }
     }
 }
