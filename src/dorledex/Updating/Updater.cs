@@ -102,10 +102,10 @@ namespace dorledex.Updating
                 SetOperationStatus(gui, step, OperationState.Processing);
                 FtpClient ftp = new FtpClient(Settings.Default.UpdateServerUrl);
                 UpdateData data = ReadUpdateData(ftp, fullInstall, dbVersion);
-                Download(gui, ftp, data);
+                string downloads = Path.Combine(CurrentDownloadsPath, "files"), backups = Path.Combine(CurrentDownloadsPath, "backup");
+                Download(gui, ftp, data, downloads);
 
                 step = Operation.InstallingFiles;
-                string downloads = Path.Combine(CurrentDownloadsPath, "files"), backups = Path.Combine(CurrentDownloadsPath, "backup");
                 if (StartStep(gui, step, data.ChangedOrAdded.Count + data.Deleted.Count))
                 {
                     Directory.CreateDirectory(LocalPath);
@@ -212,7 +212,7 @@ namespace dorledex.Updating
             }
         }
 
-        static void Download(IUpdaterGUI gui, FtpClient ftp, UpdateData data)
+        static void Download(IUpdaterGUI gui, FtpClient ftp, UpdateData data, string downloads)
         {
             List<FileData> files = data.ChangedOrAdded.Where(f => !f.IsDir).ToList();
             int count = files.Count + data.Scripts.Count + data.SqlZipFiles.Count;
@@ -227,7 +227,7 @@ namespace dorledex.Updating
             foreach (FileData file in files)
                 Step(gui, file.Size, () =>
                 {
-                    string local = file.LocalFileName(Path.Combine(CurrentDownloadsPath, "files"));
+                    string local = file.LocalFileName(downloads);
                     Directory.CreateDirectory(Path.GetDirectoryName(local));
                     ftp.Download(file.AbsoluteFullName, local);
                 });
