@@ -37,11 +37,12 @@ namespace IntelliUpdater {
 			if (!SecurityManager.IsGranted(p))
 				throw new SecurityException("Write permission not granted to \"" + filename + "\".");
 
-			// Recovery reopens the existing log and keeps its text. A new install uses CreateNew,
-			// which throws if the file already exists. The file is always read and written as code
-			// page 1250.
+			// Recovery reopens the existing log, keeps its text and writes after it. A new install
+			// uses CreateNew, which throws if the file already exists. The file is always read and
+			// written as code page 1250.
 			content = for_recovery ? File.ReadAllText(filename, Encoding.GetEncoding(1250)) : "";
 			logfile = new FileStream(filename, for_recovery ? FileMode.Open : FileMode.CreateNew, FileAccess.Write, FileShare.Read);
+			logfile.Seek(0, SeekOrigin.End);
 			log = new StreamWriter(logfile, Encoding.GetEncoding(1250));
 		}
 

@@ -42,6 +42,16 @@ namespace IntelliUpdater.Tests
         }
 
         [Fact]
+        public void ALogReopenedForRecoveryIsWrittenAfterItsLines()
+        {
+            File.WriteAllText(Folder + "recovery.log", "CREATE DIR\t\\data\\\r\nDONE\r\n");
+            FileLogWriter log = new FileLogWriter(Folder + "recovery.log", true);
+            log.StartOperation(InstallerOperation.Copy_file, new FileData("/data/", "a.txt", 1, false, "1.1", Change.Added), null);
+            log.Finish(false);
+            Assert.Equal(new[] { "CREATE DIR\t\\data\\", "DONE", "COPY FILE\t\\data\\a.txt" }, File.ReadAllLines(Folder + "recovery.log"));
+        }
+
+        [Fact]
         public void AbortStopsAtTheNextItemAndRollsBack()
         {
             File.WriteAllText(Folder + "readme.txt", "mine");
