@@ -35,25 +35,30 @@ namespace IntelliUpdater.Tests
             Assert.InRange(estimater.TimePassed.TotalMilliseconds, 40, 1000);
 
             estimater.StartProcessing();
+            Thread.Sleep(40);
+            Assert.InRange(estimater.EstimatedProgress, 0.5f, 0.75f);   // the current item counts once
             estimater.SkipCurrentCycle();
             estimater.EndProcessing();
             Assert.Equal(3, estimater.TotalItems);
             Assert.Equal(1, estimater.ItemsCompleted);
+            estimater.BeginCycle();
+            Assert.InRange(estimater.EstimatedTimeLeft.TotalMilliseconds, 15, 200);   // the items before the skipped one still count
         }
 
         [Fact]
         public void TimeEstimaterWeighsItemsBySize()
         {
             TimeEstimater estimater = new TimeEstimater(0, 0) { ThrowExceptions = true };
-            estimater.Reset(2, 400);
+            estimater.Reset(2, 4000000000);   // faster than a tick a byte
             Assert.Equal(0f, estimater.EstimatedProgress);
-            estimater.BeginCycle(100);
+            Assert.Equal(TimeSpan.MaxValue, estimater.EstimatedTime);
+            estimater.BeginCycle(1000000000);
             estimater.StartProcessing();
             Thread.Sleep(20);
             estimater.EndProcessing();
-            estimater.BeginCycle(300);
+            estimater.BeginCycle(3000000000);
             Assert.InRange(estimater.EstimatedProgress, 0.25f, 1f);
-            Assert.InRange(estimater.EstimatedTimeLeft.TotalMilliseconds, 40, 300);   // 300 bytes at the first item's pace
+            Assert.InRange(estimater.EstimatedTimeLeft.TotalMilliseconds, 40, 300);   // 3 GB at the first item's pace
             Assert.Equal("1 min, 5 sec", TimeEstimater.FormatTime(TimeSpan.FromSeconds(65)));
             Assert.Equal("2 h, 3 min", TimeEstimater.FormatTime(new TimeSpan(2, 3, 4)));
         }

@@ -66,7 +66,11 @@ namespace dorledex.Updating
             {
                 long ticks = 0;
                 foreach (var op in ops)
+                {
+                    if (op.EstimatedTime == TimeSpan.MaxValue)
+                        return TimeSpan.MaxValue;
                     ticks += op.EstimatedTime.Ticks;
+                }
                 return new TimeSpan(ticks);
             }
         }
@@ -99,10 +103,14 @@ namespace dorledex.Updating
                     // first add progress from the whole items
                     progress = (float)((float)ItemsCompleted / (float)TotalItems);
 
-                    foreach (Operation op in ops)
-                    {
-                        progress += op.CurrentItemEstimatedProgress / TotalItems;
-                    }
+                    // then the current item, each operation by its share of the cycle time
+                    long DurSum = AvgCycleTime.Ticks;
+                    if (DurSum > 0)
+                        foreach (Operation op in ops)
+                        {
+                            progress += op.CurrentItemEstimatedProgress / TotalItems *
+                                (float)((float)(op.AvgCycleTime.Ticks) / (float)(DurSum));
+                        }
                 }
                 else
                 {
@@ -504,22 +512,23 @@ namespace dorledex.Updating
             {
                 get
                 {
-                    return new TimeSpan(ItemsProcessed > 0 ? duration.Ticks / ItemsProcessed : 0);
+                    int items = started_in_this_cycle && !running ? ItemsProcessed + 1 : ItemsProcessed;
+                    return new TimeSpan(items > 0 ? duration.Ticks / items : 0);
                 }
             }
 
             /// <summary>
-            /// Estimated time (TimeSpan) needed for processing one byte. If
-            /// there was no item processed yet, it returns zero.
+            /// Estimated time in ticks, often a fraction of one, needed for processing
+            /// one byte. If there was no item processed yet, it returns zero.
             /// </summary>
-            protected TimeSpan OneSizeEstimatedTime
+            protected double OneSizeEstimatedTime
             {
                 get
                 {
                     if (!SizeDependent)
                         Parent.Throw(new InvalidOperationException("The operation \"" + Name + "\" does not depend on item size. Please use OneItemEstimatedTime."));
 
-                    return new TimeSpan(size_processed > 0 ? duration.Ticks / size_processed : 0);
+                    return size_processed > 0 ? (double)duration.Ticks / size_processed : 0;
                 }
             }
 
@@ -534,7 +543,7 @@ namespace dorledex.Updating
                     if (!SizeDependent)
                         return OneItemEstimatedTime;
                     else
-                        return new TimeSpan(OneSizeEstimatedTime.Ticks * size_processing);
+                        return new TimeSpan((long)(OneSizeEstimatedTime * size_processing));
                 }
             }
 
@@ -559,7 +568,7 @@ namespace dorledex.Updating
                     else
                         return new TimeSpan(
                             (Parent.TotalSize > 0 ?
-                                (Parent.TotalSize - SizeProcessedIncludingCurrent) * OneSizeEstimatedTime.Ticks : 0));
+                                (long)((Parent.TotalSize - SizeProcessedIncludingCurrent) * OneSizeEstimatedTime) : 0));
                 }
             }
 
@@ -576,7 +585,7 @@ namespace dorledex.Updating
                     else if (!SizeDependent)
                         return new TimeSpan(Parent.TotalItems * OneItemEstimatedTime.Ticks);
                     else
-                        return new TimeSpan(Parent.TotalSize * OneSizeEstimatedTime.Ticks);
+                        return new TimeSpan((long)(Parent.TotalSize * OneSizeEstimatedTime));
                 }
             }
 
@@ -664,8 +673,7 @@ namespace dorledex.Updating
             public void DontCountCurrentCycle()
             {
                 started = DateTime.Now;
-                duration = TimeSpan.Zero;
-                size_processed = size_processing = 0;
+                size_processing = 0;
             }
 
             public void Skip()
