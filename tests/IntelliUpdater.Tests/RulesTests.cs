@@ -128,6 +128,7 @@ namespace IntelliUpdater.Tests
         {
             Assert.Equal(12, Script("12 - title.sql", "1.0").ID);
             Assert.Equal(7, Script("7.sql", "1.0").ID);
+            Assert.Equal(12, Script("12- title.sql", "1.0").ID);
             Assert.Matches(SqlScript.FileNameRegex, "3 - Orders.SQL");
             Assert.DoesNotMatch(SqlScript.FileNameRegex, "readme.sql.txt");
 

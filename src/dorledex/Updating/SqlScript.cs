@@ -30,7 +30,7 @@ namespace dorledex.Updating
         {
             get 
             {
-                return int.Parse(File.Name.Substring(0, File.Name.IndexOfAny(new char[]{' ', '.'})));
+                return int.Parse(Regex.Match(File.Name, @"^\d+").Value);
             }
         }
 
@@ -61,7 +61,7 @@ namespace dorledex.Updating
 
         public static int Compare(SqlScript a, SqlScript b)
         {
-            if(a.File.Version != b.File.Version)
+            if(((Version)a.File.Version).CompareTo((Version)b.File.Version) != 0)
                 return (Version)a.File.Version > (Version)b.File.Version ? 1 : -1;
             else
                 return Comparer<int>.Default.Compare(a.ID, b.ID);

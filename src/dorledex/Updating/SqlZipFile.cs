@@ -39,8 +39,8 @@ namespace dorledex.Updating
                 File.Delete(tempFilePath);
                 ftp.ChangeDir(FilePath);
                 ftp.Download(FileName, tempFilePath, false);
-                ExtractScripts(ZipFile.Read(tempFilePath),scripts);
-                File.Delete(tempFilePath);
+                try { ExtractScripts(ZipFile.Read(tempFilePath),scripts); }
+                finally { File.Delete(tempFilePath); }
                 Downloaded = true;
             }
             catch (Exception e)
@@ -100,13 +100,12 @@ namespace dorledex.Updating
         }
 
         /// <summary>
-        /// Orders archives by version for List.Sort. Equal version strings compare as 0; otherwise
-        /// both strings are cast to Version and compared, so unequal strings that parse to equal
-        /// versions yield -1.
+        /// Orders archives by version for List.Sort. Both strings are cast to Version and compared,
+        /// so strings that parse to equal versions compare as 0.
         /// </summary>
         public static int Compare(SqlZipFile a, SqlZipFile b)
         {
-            if (a.Version != b.Version)
+            if (((global::dorledex.Updating.Version)a.Version).CompareTo((global::dorledex.Updating.Version)b.Version) != 0)
                 return ((global::dorledex.Updating.Version)a.Version > (global::dorledex.Updating.Version)b.Version) ? 1 : -1;
             return 0;
         }
