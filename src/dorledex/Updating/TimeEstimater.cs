@@ -67,9 +67,10 @@ namespace dorledex.Updating
                 long ticks = 0;
                 foreach (var op in ops)
                 {
-                    if (op.EstimatedTime == TimeSpan.MaxValue)
+                    TimeSpan time = op.EstimatedTime;
+                    if (time == TimeSpan.MaxValue)
                         return TimeSpan.MaxValue;
-                    ticks += op.EstimatedTime.Ticks;
+                    ticks += time.Ticks;
                 }
                 return new TimeSpan(ticks);
             }
