@@ -102,7 +102,7 @@ namespace dorledex.Updating
                 if (!SizeDependent)
                 {
                     // first add progress from the whole items
-                    progress = (float)((float)ItemsCompleted / (float)TotalItems);
+                    progress = (float)ItemsCompleted / TotalItems;
 
                     // then the current item, each operation by its share of the cycle time
                     long DurSum = AvgCycleTime.Ticks;
@@ -110,7 +110,7 @@ namespace dorledex.Updating
                         foreach (Operation op in ops)
                         {
                             progress += op.CurrentItemEstimatedProgress / TotalItems *
-                                (float)((float)(op.AvgCycleTime.Ticks) / (float)(DurSum));
+                                ((float)op.AvgCycleTime.Ticks / DurSum);
                         }
                 }
                 else
@@ -124,15 +124,15 @@ namespace dorledex.Updating
                         DurSum += op.AvgCycleTime.Ticks;
 
                     // progress already processed items
-                    progress = (float)((float)(TotalProcessedSize) / (float)TotalSize);
+                    progress = (float)TotalProcessedSize / TotalSize;
 
                     // now the part that depends on one item progress
                     if(DurSum > 0)
                         foreach (Operation op in ops)
                             progress += op.CurrentItemEstimatedProgress *
-                                (float)(CurItemSize) /
-                                (float)(TotalSize) *
-                                (float)((float)(op.AvgCycleTime.Ticks) / (float)(DurSum));
+                                CurItemSize /
+                                TotalSize *
+                                ((float)op.AvgCycleTime.Ticks / DurSum);
                 }
 
                 return Math.Min(progress, 1);
@@ -553,7 +553,7 @@ namespace dorledex.Updating
                 get
                 {
                     return CurrentItemEstimatedTime.Ticks > 0 ? 
-                        Math.Min(0.99f, (float)(DateTime.Now - started).Ticks / (float)CurrentItemEstimatedTime.Ticks) :
+                        Math.Min(0.99f, (float)(DateTime.Now - started).Ticks / CurrentItemEstimatedTime.Ticks) :
                         0;
                 }
             }
@@ -662,10 +662,7 @@ namespace dorledex.Updating
                     Parent.FinishTime = DateTime.Now;
 
                     if (ItemsProcessed < Parent.TotalItems)
-                        if (Parent.NotMeasured.SizeDependent)
-                            Parent.NotMeasured.Start();
-                        else
-                            Parent.NotMeasured.Start();
+                        Parent.NotMeasured.Start();
                 }
 
                 running = false;
