@@ -105,8 +105,8 @@ namespace dorledex.Updating
         /// </summary>
         public static int Compare(SqlZipFile a, SqlZipFile b)
         {
-            if (((global::dorledex.Updating.Version)a.Version).CompareTo((global::dorledex.Updating.Version)b.Version) != 0)
-                return ((global::dorledex.Updating.Version)a.Version > (global::dorledex.Updating.Version)b.Version) ? 1 : -1;
+            if (((Version)a.Version).CompareTo((Version)b.Version) != 0)
+                return ((Version)a.Version > (Version)b.Version) ? 1 : -1;
             return 0;
         }
     }
