@@ -48,7 +48,7 @@ namespace IntelliUpdater
                 foreach (Control c in new Control[] { lblDownloading, lblInstalling, lblDbUpgrade })
                     c.Top += adjust;
             }
-            catch (Exception ex) { if (Debugger.IsAttached) Debugger.Break(); }
+            catch (Exception) { if (Debugger.IsAttached) Debugger.Break(); }
 
             // inicjalizacja GUI
             btnStart.Text = DB.GetText(9836, "Start");
@@ -78,13 +78,11 @@ namespace IntelliUpdater
 
         static Assembly LoadFromSameFolder(object sender, ResolveEventArgs args)
         {
-            string folderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // Dependencies are looked up in the chosen install folder rather than next to this
             // executable. A missing file returns null, so the runtime raises its usual load error.
             string assemblyPath = Path.Combine(Updater.LocalPath, new AssemblyName(args.Name).Name + ".dll");
             if (!System.IO.File.Exists(assemblyPath)) return null;
-            Assembly assembly = Assembly.LoadFrom(assemblyPath);
-            return assembly;
+            return Assembly.LoadFrom(assemblyPath);
         }
 
         /// <summary>
