@@ -89,9 +89,8 @@ namespace dorledex.Updating
             {
                 string path = entry.Substring(0, entry.LastIndexOf('/') + 1);
                 string name = entry.Substring(entry.LastIndexOf('/') + 1);
-                long size = 0;
 
-                return new FileData(path, name, size, false, version, Change.Removed);
+                return new FileData(path, name, 0, false, version, Change.Removed);
             }
             else
             {
