@@ -1,4 +1,4 @@
-// The data classes, delegates and event arguments that go with ItemelbeRioWebService, in the
+// The data classes, delegates and event arguments that go with elbeRioWebService, in the
 // shape a web reference generates; only what the client class names is here.
 namespace IntelliUpdater.dorledexWebService {
     

@@ -16,7 +16,7 @@ namespace IntelliUpdater.dorledexWebService {
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(aMessage))]
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(aRowForGDEL))]
     [System.Xml.Serialization.SoapIncludeAttribute(typeof(aDataExpertRow))]
-    public class ItemelbeRioWebService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public class elbeRioWebService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private System.Threading.SendOrPostCallback exportDataExpertOperationCompleted;
         
@@ -50,7 +50,7 @@ namespace IntelliUpdater.dorledexWebService {
         
         private bool useDefaultCredentialsSetExplicitly;
         
-        public ItemelbeRioWebService() {
+        public elbeRioWebService() {
             this.Url = global::IntelliUpdater.Properties.Settings.Default.IntelliUpdater_dorledexWebService_elbeRioWebService;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
