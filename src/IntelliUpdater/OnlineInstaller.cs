@@ -40,7 +40,7 @@ namespace IntelliUpdater
                 if (selectedFont != null)
                 {
                     lblDownloading.Font = lblInstalling.Font =
-                            lblDbUpgrade.Font = new System.Drawing.Font(selectedFont, fsize, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+                            lblDbUpgrade.Font = new Font(selectedFont, fsize, FontStyle.Regular, GraphicsUnit.Point, 238);
                 }
 
                 // correct messy text wrapping from different fonts
