@@ -91,8 +91,8 @@ namespace IntelliUpdater {
 		/// the same encoding as the writer.
 		/// </summary>
 		public void DeleteLastEntry() {
-			long lastline = content.Substring(0, content.Length - 2).LastIndexOf("\n") + 1;
-			string content_without_last = content.Substring(0, (int)lastline);
+			int lastline = content.Substring(0, content.Length - 2).LastIndexOf("\n") + 1;
+			string content_without_last = content.Substring(0, lastline);
 			long bytes = Encoding.GetEncoding(1250).GetByteCount(content_without_last);
 
 			logfile.Seek(bytes, SeekOrigin.Begin);
