@@ -19,7 +19,7 @@ namespace dorledex.Updating
 
         protected PipeToIntellect()
         {
-            pipeClient = new NamedPipeClientStream(".", "Intellect", System.IO.Pipes.PipeDirection.InOut);
+            pipeClient = new NamedPipeClientStream(".", "Intellect", PipeDirection.InOut);
             pipeClient.Connect(TIMEOUT);
         }
 
